@@ -165,7 +165,7 @@ public partial class Masters_Landmarks : Base.BasePage
                 Message("Enter Location Name");
                 return;
             }
-            if (this.ddlType.SelectedItem.Value == "1")
+            if (this.ddlType.SelectedItem.Value == "addr")
             {
                 if (this.txtstreet.Text == string.Empty)
                 {
@@ -173,7 +173,7 @@ public partial class Masters_Landmarks : Base.BasePage
                     return;
                 }
             }
-            else if (this.ddlType.SelectedItem.Value == "1")
+            else if (this.ddlType.SelectedItem.Value == "ltlng")
             {
                 if (this.txtlat.Text == string.Empty)
                 {
@@ -206,7 +206,7 @@ public partial class Masters_Landmarks : Base.BasePage
                     radius = Convert.ToInt16(this.txtRadius.Text);
                 }
 
-                objgeo.InsertGeoLocationDetails(Convert.ToString(this.ddlType.SelectedItem.Text), Convert.ToString(this.txtLocationName.Text), radius, Convert.ToString(this.txtLocationDesc.Text), Convert.ToString(this.txtstreet.Text), Convert.ToString(this.txtcity.Text), Convert.ToString(this.txtstate.Text), Convert.ToString(this.txtCountry.Text), Convert.ToString(this.txtlat.Text), Convert.ToString(this.txtlong.Text), Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
+                objgeo.InsertGeoLocationDetails(Convert.ToString(this.ddlType.SelectedItem.Value), Convert.ToString(this.txtLocationName.Text), radius, Convert.ToString(this.txtLocationDesc.Text), Convert.ToString(this.txtstreet.Text), Convert.ToString(this.txtcity.Text), Convert.ToString(this.txtstate.Text), Convert.ToString(this.txtCountry.Text), Convert.ToString(this.txtlat.Text), Convert.ToString(this.txtlong.Text), Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
             if (this.ViewState["Id"] == null)
             {
                 Altermessage("add");
@@ -240,12 +240,9 @@ public partial class Masters_Landmarks : Base.BasePage
             ds = objgeo.GetLandmarkDetails(landMarkID);
             if (ds.Tables.Count > 0)
             {
-                if (ds.Tables[0].Rows.Count > 0)
-                {
-                    grvLandmarks.Visible = true;
-                    grvLandmarks.DataSource = ds;
-                    grvLandmarks.DataBind();
-                }
+                grvLandmarks.Visible = true;
+                grvLandmarks.DataSource = ds;
+                grvLandmarks.DataBind();
             }
         }
 
@@ -342,6 +339,8 @@ public partial class Masters_Landmarks : Base.BasePage
             this.txtstate.Text = string.Empty;
             this.txtstreet.Text = string.Empty;
             this.ddlType.SelectedIndex = 0;
+            this.ViewState["Id"] = null;
+            this.ViewState["strEditLandMarkId"] = null;
             updPanel.Update();
             ScriptManager.RegisterStartupScript(btnCancel, GetType(), Guid.NewGuid().ToString(), "loadMapControl();", true);
 
