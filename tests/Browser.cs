@@ -63,8 +63,8 @@ public class Browser
     }
 
     // A landmark stored straight in the database; its id.
-    public static string Landmark(string name, string type = "ltlng")
+    public static string Landmark(string name)
     {
-        return Sql($"insert into landmarks (options, locationname, radius, description, address, latitude, longitude, createdby) values ('{type}', '{name}', 50, 'Gate', '1 Main St', '12.5', '77.25', '1') returning id");
+        return Sql($"insert into landmarks (options, locationname, radius, description, address, latitude, longitude, createdby) values ('ltlng', '{name}', 50, 'Gate', '1 Main St', '12.5', '77.25', '1') returning id");
     }
 }

@@ -33,7 +33,7 @@ public class LandmarkTests
         Assert.Contains("selected=\"selected\" value=\"ltlng\"", browser.Html);
         await browser.Click("lnkbtnSave", "txtLocationName", name + " B");
         Assert.Contains("alert('Location Details Modified Successfully')", browser.Html);
-        Assert.Equal(name + " B|50|12.5", Browser.Sql($"select concat_ws('|', locationname, radius, latitude) from landmarks where id = {id}"));
+        Assert.Equal(name + " B|50|Gate|12.5", Browser.Sql($"select concat_ws('|', locationname, radius, description, latitude) from landmarks where id = {id}"));
     }
 
     [Fact]

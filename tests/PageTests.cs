@@ -3,6 +3,8 @@ using Xunit;
 // Issue 2: the Landmarks page opens for a signed-in user, with what the group's rights allow.
 public class PageTests
 {
+    static readonly string[] Editing = { "lnkbtnSave", "lnkbtnDelete", "ibEdit", "ibDelete" };
+
     [Fact]
     public async Task SignedInAdminSeesFormButtonsAndSavedLandmarks()
     {
@@ -10,14 +12,8 @@ public class PageTests
         var browser = await Browser.SignIn(1);
 
         Assert.Equal("/Masters_Landmarks.aspx", browser.Path);
-        Assert.Contains(">Geofence Type<", browser.Html);
-        Assert.Contains(">Street Address<", browser.Html);
-        Assert.Contains(">Map Coordinates<", browser.Html);
-        Assert.Contains("&nbsp;&nbsp;Add</a>", browser.Html);
-        Assert.Contains("lnkbtnDelete", browser.Html);
-        Assert.Contains("ibEdit", browser.Html);
-        Assert.Contains("ibDelete", browser.Html);
-        Assert.Contains("<td>Page Gate</td>", browser.Html);
+        foreach (var text in Editing.Concat(new[] { ">Geofence Type<", ">Street Address<", ">Map Coordinates<", "&nbsp;&nbsp;Add</a>", "<td>Page Gate</td>" }))
+            Assert.Contains(text, browser.Html);
     }
 
     [Fact]
@@ -29,10 +25,8 @@ public class PageTests
         var viewer = await Browser.SignIn(2);
         Assert.Equal("/Masters_Landmarks.aspx", viewer.Path);
         Assert.Contains("<td>Rights Gate</td>", viewer.Html);
-        Assert.DoesNotContain("lnkbtnSave", viewer.Html);
-        Assert.DoesNotContain("lnkbtnDelete", viewer.Html);
-        Assert.DoesNotContain("ibEdit", viewer.Html);
-        Assert.DoesNotContain("ibDelete", viewer.Html);
+        foreach (var control in Editing)
+            Assert.DoesNotContain(control, viewer.Html);
 
         var noRights = await Browser.SignIn(3);
         Assert.Equal("/MasterLandingPage.aspx", noRights.Path);
