@@ -28,8 +28,6 @@ public class Browser
         var form = new Dictionary<string, string>();
         foreach (Match input in Regex.Matches(Html, "<input type=\"(?:hidden|text)\"[^>]*>"))
             form[Attribute(input.Value, "name")] = Attribute(input.Value, "value");
-        foreach (Match area in Regex.Matches(Html, "<textarea[^>]* name=\"([^\"]+)\"[^>]*>\r?\n?([^<]*)"))
-            form[area.Groups[1].Value] = WebUtility.HtmlDecode(area.Groups[2].Value);
         form["ctl00$BodyContentPH$ddlType"] = Regex.Match(Html, "selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value;
         for (int i = 0; i < typed.Length; i += 2)
             form["ctl00$BodyContentPH$" + typed[i]] = typed[i + 1];

@@ -41,7 +41,7 @@
                 <tr><td><asp:Label ID="lblfenchType" runat="server" /> *</td><td><asp:DropDownList ID="ddlType" runat="server" onchange="showControls(this.selectedIndex)" /></td></tr>
                 <tr><td><asp:Label ID="lblLocat" runat="server" /> *</td><td><asp:TextBox ID="txtLocationName" runat="server" /></td></tr>
                 <tr><td>Radius</td><td><asp:TextBox ID="txtRadius" runat="server" /></td></tr>
-                <tr><td><asp:Label ID="lblDescript" runat="server" /></td><td><asp:TextBox ID="txtLocationDesc" runat="server" TextMode="MultiLine" /></td></tr>
+                <tr><td><asp:Label ID="lblDescript" runat="server" /></td><td><asp:TextBox ID="txtLocationDesc" runat="server" /></td></tr>
                 <tbody id="addr"><tr><td><asp:Label ID="lblAddress" runat="server" /> *</td><td>
                     <asp:TextBox ID="txtstreet" runat="server" placeholder="Street" /> <asp:TextBox ID="txtcity" runat="server" placeholder="City" />
                     <asp:TextBox ID="txtstate" runat="server" placeholder="State" /> <asp:TextBox ID="txtCountry" runat="server" placeholder="Country" /></td></tr></tbody>
