@@ -9,7 +9,7 @@ packages="mono-complete mono-fastcgi-server4 nginx-light postgresql odbc-postgre
 dpkg -s $packages > /dev/null 2>&1 || { apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -yq $packages; }
 
 mkdir -p $run
-for pid in $run/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" 2> /dev/null; rm -f "$pid"; done
+for pid in $run/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" 2> /dev/null || true; rm -f "$pid"; done
 sleep 1
 rm -rf /tmp/root-temp-aspnet-0
 
