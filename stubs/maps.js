@@ -2,7 +2,6 @@
 var google = { maps: {
     LatLng: function (lat, lng) { this.lat = function () { return lat; }; this.lng = function () { return lng; }; },
     Map: function (div, options) {
-        this.div = div;
         this.show = function () { div.textContent = 'Map centre: ' + this.center.lat() + ', ' + this.center.lng() + (this.marker ? '; marker: ' + this.marker.lat() + ', ' + this.marker.lng() : ''); };
         this.getCenter = function () { return this.center; };
         this.setCenter = function (position) { this.center = position; this.show(); };
