@@ -39,7 +39,7 @@ public class LandmarkTests
     [Fact]
     public async Task DeleteLinkRemovesItsLandmark()
     {
-        var id = Browser.Landmark(NewName());
+        var id = Browser.Sql($"update landmarks set id = id + 40000 where id = {Browser.Landmark(NewName())} returning id");
         var browser = await Browser.SignIn(1);
         await browser.Click($"grvLandmarks$r{id}$ibDelete");
 
@@ -101,6 +101,8 @@ public class LandmarkTests
         Assert.Contains("alert('Enter Address')", browser.Html);
         await browser.Click("lnkbtnSave", "txtlat", "12.5", "txtlong", "");
         Assert.Contains("alert('Enter Address')", browser.Html);
+        await browser.Click("lnkbtnSave", "txtlong", "77.25", "txtRadius", "ten");
+        Assert.Contains("alert('Enter valid Radius')", browser.Html);
         Assert.Equal("0", Count($"locationname = '{name}'"));
     }
 
@@ -113,12 +115,12 @@ public class LandmarkTests
         var id = Browser.Sql($"select id from landmarks where locationname = '{name}'");
         await browser.Click($"grvLandmarks$r{id}$ibEdit");
         Assert.Contains("selected=\"selected\" value=\"addr\"", browser.Html);
-        await browser.Click("lnkbtnSave", "txtRadius", "80");
+        await browser.Click("lnkbtnSave", "txtRadius", "40000");
 
         var next = NewName();
         await browser.Click("lnkbtnSave", "txtLocationName", next, "txtstreet", "3 Hill Rd");
         Assert.Contains("alert('Location Details Saved Successfully')", browser.Html);
-        Assert.Equal("1", Count($"id = {id} and locationname = '{name}' and radius = 80"));
+        Assert.Equal("1", Count($"id = {id} and locationname = '{name}' and radius = 40000"));
         Assert.Equal("1", Count($"locationname = '{next}'"));
     }
 

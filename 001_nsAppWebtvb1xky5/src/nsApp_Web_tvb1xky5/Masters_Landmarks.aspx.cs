@@ -201,9 +201,10 @@ public partial class Masters_Landmarks : Base.BasePage
                 {
                     radius = 0;
                 }
-                else
+                else if (!int.TryParse(this.txtRadius.Text, out radius))
                 {
-                    radius = Convert.ToInt16(this.txtRadius.Text);
+                    Message("Enter valid Radius");
+                    return;
                 }
 
                 objgeo.InsertGeoLocationDetails(Convert.ToString(this.ddlType.SelectedItem.Value), Convert.ToString(this.txtLocationName.Text), radius, Convert.ToString(this.txtLocationDesc.Text), Convert.ToString(this.txtstreet.Text), Convert.ToString(this.txtcity.Text), Convert.ToString(this.txtstate.Text), Convert.ToString(this.txtCountry.Text), Convert.ToString(this.txtlat.Text), Convert.ToString(this.txtlong.Text), Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
@@ -416,7 +417,7 @@ public partial class Masters_Landmarks : Base.BasePage
 
                 if (cbSelect1 != null)
                 {
-                    geoLandMarkID = Convert.ToInt16(e.GetValue("id"));
+                    geoLandMarkID = Convert.ToInt64(e.GetValue("id"));
                     int iCount = objgeo.CheckGEOLocationUtilization(geoLandMarkID);
 
                     LinkButton lnkbtnDelete = (LinkButton)this.grvLandmarks.FindRowCellTemplateControl(e.VisibleIndex, null, "ibDelete");
