@@ -3,7 +3,7 @@
 # ./run.sh test: the same, then the tests.
 set -e
 cd "$(dirname "$0")"
-web=$PWD/001_nsAppWebtvb1xky5/src/nsApp_Web_tvb1xky5
+web=$PWD/Web
 run=/tmp/nsapp
 packages="mono-complete mono-fastcgi-server4 nginx-light postgresql odbc-postgresql libodbc2"
 dpkg -s $packages > /dev/null 2>&1 || { apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -yq $packages; }
