@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")"
 web=$PWD/Web
-run=/tmp/nsapp
+run=/tmp/attendance
 packages="mono-complete mono-fastcgi-server4 nginx-light postgresql odbc-postgresql libodbc2"
 dpkg -s $packages > /dev/null 2>&1 || { apt-get update -q && DEBIAN_FRONTEND=noninteractive apt-get install -yq $packages; }
 
@@ -15,12 +15,12 @@ rm -rf /tmp/root-temp-aspnet-0
 
 pg_ctlcluster 15 main start 2> /dev/null || true
 su postgres -c "psql -q" <<'SQL'
-drop database if exists nsapp;
-drop role if exists nsapp;
-create role nsapp login password 'nsapp';
-create database nsapp owner nsapp;
+drop database if exists attendance;
+drop role if exists attendance;
+create role attendance login password 'attendance';
+create database attendance owner attendance;
 SQL
-PGPASSWORD=nsapp psql -q -h localhost -U nsapp -v ON_ERROR_STOP=1 -f $web/schema.sql nsapp
+PGPASSWORD=attendance psql -q -h localhost -U attendance -v ON_ERROR_STOP=1 -f $web/schema.sql attendance
 
 dotnet build $web -v q -nologo -clp:ErrorsOnly
 

@@ -52,8 +52,8 @@ public class Browser
 
     public static string Sql(string sql)
     {
-        var start = new ProcessStartInfo("psql") { RedirectStandardOutput = true, ArgumentList = { "-h", "localhost", "-U", "nsapp", "-qtAc", sql, "nsapp" } };
-        start.Environment["PGPASSWORD"] = "nsapp";
+        var start = new ProcessStartInfo("psql") { RedirectStandardOutput = true, ArgumentList = { "-h", "localhost", "-U", "attendance", "-qtAc", sql, "attendance" } };
+        start.Environment["PGPASSWORD"] = "attendance";
         using var psql = Process.Start(start)!;
         var output = psql.StandardOutput.ReadToEnd().Trim();
         psql.WaitForExit();

@@ -10,7 +10,7 @@ namespace BusinessAccessLayer
     {
         static T Run<T>(string sql, object[] args, Func<OdbcCommand, T> run)
         {
-            using (var con = new OdbcConnection(ConfigurationManager.ConnectionStrings["nsApp"].ConnectionString))
+            using (var con = new OdbcConnection(ConfigurationManager.ConnectionStrings["attendance"].ConnectionString))
             using (var cmd = new OdbcCommand(sql, con))
             {
                 foreach (var arg in args)
