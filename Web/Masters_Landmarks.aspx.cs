@@ -61,7 +61,6 @@ public partial class Masters_Landmarks : Base.BasePage
                 Session["EmployeeData"] = null;
                 objcommon.menu("Configuration", "286");
 
-                StringBuilder sbScripts = new StringBuilder();
                 StringBuilder scrp1 = new StringBuilder();
                 scrp1.Append("<script type='text/javascript' src='" + ConfigurationManager.AppSettings["googleMapKey"].ToString() + "'></script>");
                 Page.ClientScript.RegisterStartupScript(GetType(), "scriptsKey", scrp1.ToString());
@@ -197,7 +196,7 @@ public partial class Masters_Landmarks : Base.BasePage
                 }
 
                 int radius;
-                if (Convert.ToString(this.txtRadius.Text) == "")
+                if (this.txtRadius.Text == "")
                 {
                     radius = 0;
                 }
@@ -207,19 +206,19 @@ public partial class Masters_Landmarks : Base.BasePage
                     return;
                 }
 
-                objgeo.InsertGeoLocationDetails(Convert.ToString(this.ddlType.SelectedItem.Value), Convert.ToString(this.txtLocationName.Text), radius, Convert.ToString(this.txtLocationDesc.Text), Convert.ToString(this.txtstreet.Text), Convert.ToString(this.txtcity.Text), Convert.ToString(this.txtstate.Text), Convert.ToString(this.txtCountry.Text), Convert.ToString(this.txtlat.Text), Convert.ToString(this.txtlong.Text), Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
+                objgeo.InsertGeoLocationDetails(this.ddlType.SelectedItem.Value, this.txtLocationName.Text, radius, this.txtLocationDesc.Text, this.txtstreet.Text, this.txtcity.Text, this.txtstate.Text, this.txtCountry.Text, this.txtlat.Text, this.txtlong.Text, Convert.ToString(Session["EmpAutoID"]), this.ViewState["Id"] == null ? "I" : "U", this.ViewState["strEditLandMarkId"] == null ? 0 : Convert.ToInt64(this.ViewState["strEditLandMarkId"]));
             if (this.ViewState["Id"] == null)
             {
-                Altermessage("add");
+                AlertMessage("add");
             }
             else
             {
-                Altermessage("modify");
+                AlertMessage("modify");
             }
             BindGridview(0);
             ClearFields(this);
         }
-        void Altermessage(string isAddOrupdate)
+        void AlertMessage(string isAddOrupdate)
         {
             string strScript = "";
             strScript += "<script language='javascript'>";
@@ -237,8 +236,7 @@ public partial class Masters_Landmarks : Base.BasePage
                 return;
             }
 
-            DataSet ds = new DataSet();
-            ds = objgeo.GetLandmarkDetails(landMarkID);
+            DataSet ds = objgeo.GetLandmarkDetails(landMarkID);
             if (ds.Tables.Count > 0)
             {
                 grvLandmarks.Visible = true;
@@ -266,8 +264,7 @@ public partial class Masters_Landmarks : Base.BasePage
 
         protected void btnAddress_Click(object sender, EventArgs e)
         {
-            var strScript = "";
-            strScript = "<script>";
+            var strScript = "<script>";
             strScript += "showControls(document.getElementById('ctl00_BodyContentPH_ddlType').selectedIndex);";          
             strScript += "showAddress(); ";
             strScript += "</script>";
@@ -277,7 +274,7 @@ public partial class Masters_Landmarks : Base.BasePage
 
         protected void ibEdit_Click(Object sender, EventArgs e)
         {
-            var id = ((LinkButton)sender).CommandArgument.ToString();
+            var id = ((LinkButton)sender).CommandArgument;
 
             if (this.ViewState["strEditLandMarkId"] == null || this.ViewState["strEditLandMarkId"].ToString() != id)
             {
@@ -291,7 +288,7 @@ public partial class Masters_Landmarks : Base.BasePage
                 string longitude = Convert.ToString(this.grvLandmarks.GetRowValuesByKeyValue(id, "longitude"));
 
                 this.ViewState["Id"] = id;
-                this.ddlType.SelectedIndex = (LocationType == "addr") ? Convert.ToInt16(0) : (1);
+                this.ddlType.SelectedIndex = (LocationType == "addr") ? 0 : 1;
                 this.txtLocationName.Text = LocationName;
                 this.txtRadius.Text = Radius;
                 this.txtLocationDesc.Text = Description;
@@ -313,11 +310,11 @@ public partial class Masters_Landmarks : Base.BasePage
 
         protected void ibDelete_Click(Object sender, EventArgs e)
         {
-            var id = ((LinkButton)sender).CommandArgument.ToString();
+            var id = ((LinkButton)sender).CommandArgument;
 
             if (id != null)
             {
-                objgeo.DeleteGEOLocationDetails(Convert.ToString(id));
+                objgeo.DeleteGEOLocationDetails(id);
                 BindGridview(0);
                 updPanel.Update();
                 ClearFields(this);
@@ -398,7 +395,7 @@ public partial class Masters_Landmarks : Base.BasePage
 
 
 
-                objgeo.DeleteGEOLocationDetails(Convert.ToString(hdnSelectRow.Value));
+                objgeo.DeleteGEOLocationDetails(hdnSelectRow.Value);
                 BindGridview(0);
                 updPanel.Update();
 
